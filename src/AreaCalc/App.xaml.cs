@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using AreaCalc.Models;
 using Xamarin.Essentials;
 using AreaCalc.Helper;
 

@@ -1,5 +1,4 @@
 using AreaCalc.Controls;
-using AreaCalc.Entities;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

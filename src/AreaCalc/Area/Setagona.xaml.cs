@@ -19,7 +19,7 @@ namespace AreaCalc.Area
 				var str = txtA.Text.Trim();
 				if (string.IsNullOrEmpty(str))
 				{
-					overlayMessage.ShowMessage($"Enter sied (a).");
+					overlayMessage.ShowMessage($"Enter sied (a).", false, true);
 					return;
 				}
 				double side;
@@ -31,7 +31,7 @@ namespace AreaCalc.Area
 				}
 				catch
 				{
-					overlayMessage.ShowMessage($"Enter valid side(a).");
+					overlayMessage.ShowMessage($"Enter valid side(a).", false, true);
 					return;
 				}
 
@@ -42,7 +42,7 @@ namespace AreaCalc.Area
 			}
 			catch
 			{
-				overlayMessage.ShowMessage($"Error! please try again.");
+				overlayMessage.ShowMessage($"Error! please try again.", false, true);
 				return;
 			}
 		}

@@ -1,4 +1,3 @@
-using AreaCalc.ViewModel;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,8 +1,5 @@
 using AreaCalc.Controls;
 using AreaCalc.Helper;
-using AreaCalc.AreaCal;
-using AreaCalc.AreaCal.AppPages;
-using AreaCalc.VolCal.AppPages;
 using System;
 
 using Xamarin.Essentials;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using VolumeCalc.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,4 +1,3 @@
-using AreaCalc.Helpers;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -29,19 +28,19 @@ namespace VolumeCalc.AppPages
 
                 if (string.IsNullOrEmpty(r1))
                 {
-                    overlayMessage.ShowMessage("Enter radius(r1).", isAutoHide: false, isSucceeded: true);
+                    overlayMessage.ShowMessage("Enter radius(r1).", false, true);
                     return;
                 }
 
                 if (string.IsNullOrEmpty(r2))
                 {
-                    overlayMessage.ShowMessage("Enter radius(r2).", isAutoHide: false, isSucceeded: true);
+                    overlayMessage.ShowMessage("Enter radius(r2).", false, true);
                     return;
                 }
 
                 if (string.IsNullOrEmpty(h))
                 {
-                    overlayMessage.ShowMessage("Enter height(h).", isAutoHide: false, isSucceeded: true);
+                    overlayMessage.ShowMessage("Enter height(h).", false, true);
                     return;
                 }
 
@@ -56,7 +55,7 @@ namespace VolumeCalc.AppPages
                 }
                 catch
                 {
-                    overlayMessage.ShowMessage("Enter valid  radius(r1).", isAutoHide: false, isSucceeded: true);
+                    overlayMessage.ShowMessage("Enter valid  radius(r1).", false, true);
                     return;
                 }
 
@@ -67,7 +66,7 @@ namespace VolumeCalc.AppPages
                 }
                 catch
                 {
-                    overlayMessage.ShowMessage("Enter valid radius(r2).", isAutoHide: false, isSucceeded: true);
+                    overlayMessage.ShowMessage("Enter valid radius(r2).", false, true);
                     return;
                 }
                 double h_;
@@ -77,7 +76,7 @@ namespace VolumeCalc.AppPages
                 }
                 catch
                 {
-                    overlayMessage.ShowMessage("Enter valid Height(h).", isAutoHide: false, isSucceeded: true);
+                    overlayMessage.ShowMessage("Enter valid Height(h).", false, true);
                     return;
                 }
 
@@ -91,7 +90,7 @@ namespace VolumeCalc.AppPages
             catch
             {
                 // Catches anything not handled per field, such as a null Text.
-                overlayMessage.ShowMessage("Error! please try again.", isAutoHide: false, isSucceeded: true);
+                overlayMessage.ShowMessage("Error! please try again.", false, true);
             }
         }
     }

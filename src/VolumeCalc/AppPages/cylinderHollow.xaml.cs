@@ -24,17 +24,17 @@ namespace VolumeCalc.AppPages
 
                 if (string.IsNullOrEmpty(sRadius))
                 {
-                    overlayMessage.ShowMessage("Enter outer radius(R).", ignoreStart:false, hideLoading:true);
+                    overlayMessage.ShowMessage("Enter outer radius(R).", false, true);
                     return;
                 }
                 else if (string.IsNullOrEmpty(sInnerRadius))
                 {
-                    overlayMessage.ShowMessage("Enter inner radius(r).", ignoreStart: false, hideLoading: true);
+                    overlayMessage.ShowMessage("Enter inner radius(r).", false, true);
                     return;
                 }
                 else if (string.IsNullOrEmpty(sHeight))
                 {
-                    overlayMessage.ShowMessage("Enter height(h).", ignoreStart: false, hideLoading: true);
+                    overlayMessage.ShowMessage("Enter height(h).", false, true);
                     return;
                 }
 
@@ -47,7 +47,7 @@ namespace VolumeCalc.AppPages
                 }
                 catch
                 {
-                    overlayMessage.ShowMessage("Enter valid outer radius(R).", ignoreStart: false, hideLoading: true);
+                    overlayMessage.ShowMessage("Enter valid outer radius(R).", false, true);
                     return;
                 }
                 try
@@ -56,7 +56,7 @@ namespace VolumeCalc.AppPages
                 }
                 catch
                 {
-                    overlayMessage.ShowMessage("Enter valid inner radius(r).", ignoreStart: false, hideLoading: true);
+                    overlayMessage.ShowMessage("Enter valid inner radius(r).", false, true);
                     return;
                 }
 
@@ -66,7 +66,7 @@ namespace VolumeCalc.AppPages
                 }
                 catch
                 {
-                    overlayMessage.ShowMessage("Enter valid height(h).", ignoreStart: false, hideLoading: true);
+                    overlayMessage.ShowMessage("Enter valid height(h).", false, true);
                     return;
                 }
 
@@ -74,7 +74,7 @@ namespace VolumeCalc.AppPages
                 // and base area 0, while the wall areas stay nonzero.
                 if (radius < radiusInner)
                 {
-                    overlayMessage.ShowMessage("Outer radius must be greater than inner radius.", ignoreStart: false, hideLoading: true);
+                    overlayMessage.ShowMessage("Outer radius must be greater than inner radius.", false, true);
                     return;
                 }
 
@@ -99,7 +99,7 @@ namespace VolumeCalc.AppPages
             catch (Exception)
             {
                 // This catch-all covers any failure outside the per-field parse catches.
-                overlayMessage.ShowMessage("Error! please try again.", ignoreStart: false, hideLoading: true);
+                overlayMessage.ShowMessage("Error! please try again.", false, true);
             }
         }
     }
