@@ -79,8 +79,8 @@ namespace AreaCalc.Tests
 
         public SavedDataTests()
         {
-            Directory.CreateDirectory(home);
             Environment.SetEnvironmentVariable("HOME", home);
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.DoNotVerify));
         }
 
         public void Dispose()

@@ -7,6 +7,8 @@ using Android.Gms.Ads.Reward;
 using Android.Content;
 using AreaCalc.Controls;
 
+[assembly: ExportRenderer(typeof(AdMobView), typeof(AreaCalc.Droid.AdMobRenderer))]
+
 namespace AreaCalc.Droid
 {
     /// <summary>

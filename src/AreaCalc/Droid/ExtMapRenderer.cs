@@ -9,6 +9,9 @@ using Xamarin.Forms;
 using Android.Gms.Maps.Model;
 using Android.Locations;
 using AreaCalc.Helper;
+using LatLng = Android.Gms.Maps.Model.LatLng;
+
+[assembly: ExportRenderer(typeof(ExtMap), typeof(AreaCalc.Droid.ExtMapRenderer))]
 
 namespace AreaCalc.Droid
 {

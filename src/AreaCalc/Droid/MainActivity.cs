@@ -26,6 +26,8 @@ using AreaCalc.Helper;
 using Google.Places;
 using Google.Android.Material.Snackbar;
 
+[assembly: Dependency(typeof(AreaCalc.Droid.MainActivity))]
+
 namespace AreaCalc.Droid
 {
     [Activity(Label = "Area Calculator",  Icon = "@drawable/icon", Theme = "@style/MainTheme", MainLauncher = true, ScreenOrientation = ScreenOrientation.Portrait,

@@ -12,6 +12,8 @@ using Xamarin.Forms;
 using AreaCalc.Controls;
 using Xamarin.Forms.Maps.Android;
 
+[assembly: ExportRenderer(typeof(MapFineExt), typeof(AreaCalc.Droid.MapFineExtRenderer))]
+
 namespace AreaCalc.Droid
 {
     public class MapFineExtRenderer : MapRenderer
