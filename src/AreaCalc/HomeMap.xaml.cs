@@ -23,6 +23,9 @@ namespace AreaCalc
         public HomeMap(AreaData obj)
         {
             InitializeComponent();
+            listviewArea.ItemTemplate = CreateAreaItemTemplate();
+            listviewPlace.ItemTemplate = CreatePlaceItemTemplate();
+            ItemsListView.ItemTemplate = CreatePointItemTemplate();
             map.PinClicked += Map_PinClicked;
             AreaDataObj = obj;
             if (AreaDataObj != null)

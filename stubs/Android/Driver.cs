@@ -197,7 +197,11 @@ namespace Phone
         public void Pick(string name, string indexOrText) => Act(() =>
         {
             var picker = Find<Picker>(name);
-            int index = int.TryParse(indexOrText, out int i) ? i : picker.Items.IndexOf(indexOrText);
+            int index = picker.Items.IndexOf(indexOrText);
+            if (index < 0 && int.TryParse(indexOrText, out int i))
+            {
+                index = i;
+            }
             if (index < 0 || index >= picker.Items.Count)
             {
                 throw new InvalidOperationException($"{name} has no option {indexOrText}");
@@ -276,7 +280,11 @@ namespace Phone
         }
 
         /// <summary>The text of the visible label, button or entry with this x:Name.</summary>
-        public string Text(string name) => TextOf(Find<Element>(name));
+        public string Text(string name)
+        {
+            return TextOf(Visible(visible).Select(h => h.Element).FirstOrDefault(e => e.StyleId == name && (e is Label || e is Button || e is InputView))
+                ?? throw new InvalidOperationException($"No text named {name} on screen."));
+        }
 
         /// <summary>The GoogleMap behind the visible map.</summary>
         public GoogleMap Map()
@@ -284,6 +292,12 @@ namespace Phone
             var map = Find<Xamarin.Forms.Maps.Map>(visible.Descendants().OfType<Xamarin.Forms.Maps.Map>().First().StyleId);
             return (renderers[map] as MapRenderer)?.ShownMap ?? throw new InvalidOperationException("The map is not ready.");
         }
+
+        /// <summary>The markers of the visible map, as "title:latitude,longitude".</summary>
+        public string[] Markers() => Map().Markers.Select(m => FormattableString.Invariant($"{m.Title}:{m.Position.Latitude},{m.Position.Longitude}")).ToArray();
+
+        /// <summary>How many points each outline drawn on the visible map has.</summary>
+        public int[] Outlines() => Map().Polygons.Select(p => p.Count).ToArray();
 
         /// <summary>The texts of each row of the visible list with this x:Name.</summary>
         public List<string> RowTexts(string listName)

@@ -4,6 +4,8 @@ namespace AreaCalc.Helper
     public class Place
     {
         public string description { get; set; }
+        public string Name { get; set; }
+        public string Remark { get; set; }
         public double Latitude { get; set; }
         public double Logitude { get; set; }
     }
