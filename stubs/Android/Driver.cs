@@ -209,11 +209,11 @@ namespace Phone
             picker.SetValueFromRenderer(Picker.SelectedIndexProperty, index);
         });
 
-        /// <summary>Flips the switch in row 1, 2, … of a list.</summary>
-        public void Toggle(string listName, int row) => Act(() =>
+        /// <summary>Flips the switch with this x:Name, or the one in row 1, 2, … of the list with it.</summary>
+        public void Toggle(string name, int row = 0) => Act(() =>
         {
-            var cell = (ViewCell)Rows(Find<ListView>(listName))[row - 1];
-            var toggle = Visible(cell.View).Select(h => h.Element).OfType<Switch>().First();
+            var toggle = row == 0 ? Find<Switch>(name)
+                : Visible(((ViewCell)Rows(Find<ListView>(name))[row - 1]).View).Select(h => h.Element).OfType<Switch>().First();
             toggle.SetValueFromRenderer(Switch.IsToggledProperty, !toggle.IsToggled);
         });
 
@@ -575,7 +575,7 @@ namespace Phone
                     Pick(words[1], rest.Substring(words[1].Length).Trim());
                     break;
                 case "toggle":
-                    Toggle(words[1], int.Parse(words[2]));
+                    Toggle(words[1], words.Length > 2 ? int.Parse(words[2]) : 0);
                     break;
                 case "back":
                     Back();

@@ -77,11 +77,12 @@ namespace AreaCalc.Area
                 lblArea.Text = area.ToString("0.###");
                 lblPrem.Text = (aa + bb + cc).ToString("0.###");
 
-                // Law of cosines, converted from radians to degrees; for 3, 4, 5 this angle is
-                // opposite c and comes out 90. A zero side divides by zero and yields NaN.
-                lblAngleA.Text = (Math.Acos((aa * aa + bb * bb - cc * cc) / (2 * aa * bb)) * 180 / Math.PI).ToString("0.##");
-                lblAngleB.Text = (Math.Acos((cc * cc + bb * bb - aa * aa) / (2 * cc * bb)) * 180 / Math.PI).ToString("0.##");
-                lblAngleC.Text = (Math.Acos((cc * cc + aa * aa - bb * bb) / (2 * cc * aa)) * 180 / Math.PI).ToString("0.##");
+                // Law of cosines, converted from radians to degrees; each angle is opposite the side
+                // of its letter, so for 3, 4, 5 angle C comes out 90. A zero side divides by zero
+                // and yields NaN.
+                lblAngleC.Text = (Math.Acos((aa * aa + bb * bb - cc * cc) / (2 * aa * bb)) * 180 / Math.PI).ToString("0.##");
+                lblAngleA.Text = (Math.Acos((cc * cc + bb * bb - aa * aa) / (2 * cc * bb)) * 180 / Math.PI).ToString("0.##");
+                lblAngleB.Text = (Math.Acos((cc * cc + aa * aa - bb * bb) / (2 * cc * aa)) * 180 / Math.PI).ToString("0.##");
             }
             catch
             {

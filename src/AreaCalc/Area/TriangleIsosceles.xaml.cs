@@ -72,9 +72,9 @@ namespace AreaCalc.Area
                 // The median to the base is also its altitude, so it matches lblAlt2.
                 lblmedian2.Text = (Math.Sqrt(4 * sidea * sidea - sideb * sideb) / 2).ToString("0.###");
 
-                // Angle B is the apex angle. With a=5, b=6 it is acos(0.6), about 53.13 degrees,
-                // which leaves about 63.43 degrees for each base angle.
-                double angleb = Math.Acos(sideb / 2 / sidea) * 180.0 / Math.PI;
+                // Angle B is the apex angle, 180 less the two base angles acos(b/2/a). With a=5,
+                // b=6 each base angle is acos(0.6), about 53.13 degrees, which leaves about 73.74.
+                double angleb = 180 - 2 * Math.Acos(sideb / 2 / sidea) * 180.0 / Math.PI;
                 lblAngleA.Text = ((180 - angleb) / 2).ToString("0.##");
                 lblAngleC.Text = ((180 - angleb) / 2).ToString("0.##");
                 lblAngleB.Text = (angleb).ToString("0.##");

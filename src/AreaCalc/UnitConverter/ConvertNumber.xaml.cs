@@ -112,14 +112,14 @@ namespace AreaCalc.UnitConverter
         }
         void Convert()
         {   
-            double result = 0;
-            // The list is only replaced when the text parses as a double. Otherwise the previous
-            // list stays on screen.
-            if (double.TryParse(txtValue.Text.Trim(), out result))
+            // The text, already filtered to the digits of the chosen base (hex letters included),
+            // goes to the list as typed. The list is only replaced when there is text; otherwise
+            // the previous list stays on screen.
+            if (txtValue.Text.Trim().Length > 0)
             {
               
                     var selectVal = picker.SelectedItem as UnitData;
-                    ObservableCollection<UnitData> valueliist = baseList.GetValueList(result.ToString(), selectVal);
+                    ObservableCollection<UnitData> valueliist = baseList.GetValueList(txtValue.Text.Trim(), selectVal);
                     listview.ItemsSource = valueliist;
             }
         }

@@ -71,7 +71,7 @@ namespace VolumeCalc.AppPages {
                     overlayMessage.ShowMessage("Enter valid height (h).", false, true);
                     return;
                 }
-                double vol = (Math.PI * height * (2 * b2 * b2 + b1 * b1)) / 12;
+                double vol = (Math.PI * height * (2 * b2 * b2 + b1 * b1)) / 3;
                 lblResult.Text = vol.ToString("0.###");
             }
             catch (Exception ex)

@@ -85,13 +85,13 @@ namespace VolumeCalc.AppPages
 
                 double diagonal = Math.Sqrt(length * length + height * height + width * width);
 
-                // The "0,###" format has no decimal part, so every result is rounded to a whole
-                // number with group separators; for 1, 1, 1 the diagonal √3 ≈ 1.732 shows as "2".
-                lblResult.Text = result.ToString("0,###");
+                // The "0.###" format keeps at most three decimals; for 1, 1, 1 the diagonal √3
+                // shows as "1.732".
+                lblResult.Text = result.ToString("0.###");
 
-                lblArea.Text = surface_area.ToString("0,###");
+                lblArea.Text = surface_area.ToString("0.###");
 
-                lbldia.Text = diagonal.ToString("0,###");
+                lbldia.Text = diagonal.ToString("0.###");
 
 
             }
