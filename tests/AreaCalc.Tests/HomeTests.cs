@@ -9,7 +9,7 @@ namespace AreaCalc.Tests
         public void StartShowsTilesAndBarAndPreparesTheInterstitialOnTheNetworkOfTheLaunch()
         {
             string screen = Phone.Screen();
-            foreach (var tile in new[] { "GPS Area", "Saved Area", "Compass", "2D Area", "Leveler", "Unit Converter", "Volume", "Settings", "Rate", "Feedback", "Other Apps" })
+            foreach (var tile in new[] { "GPS Area", "Saved Area", "Compass", "2D Area", "Leveler", "Unit Converter", "Volume", "Scale", "Settings", "Rate", "Feedback", "Other Apps" })
             {
                 Assert.Contains(tile, screen);
             }
@@ -30,6 +30,7 @@ namespace AreaCalc.Tests
         [InlineData("Leveler", "Compass & leveler")]
         [InlineData("Unit Converter", "Unit Converter")]
         [InlineData("Volume", "Volume Calculator")]
+        [InlineData("Scale", "Scale")]
         [InlineData("Settings", "Settings")]
         [InlineData("Other Apps", "Other Apps")]
         public void EachTileOpensItsPageAndBackReturnsHome(string tile, string title)
