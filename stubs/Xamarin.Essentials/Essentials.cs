@@ -154,6 +154,35 @@ namespace Xamarin.Essentials
     {
     }
 
+    /// <summary>Delivers the phone's readings of one sensor while it is started.</summary>
+    sealed class PhoneSensor
+    {
+        readonly string name;
+        readonly Action<float[]> deliver;
+
+        public PhoneSensor(string name, Action<float[]> deliver)
+        {
+            this.name = name;
+            this.deliver = deliver;
+        }
+
+        public void Start()
+        {
+            Phone.Device.Sensor -= OnReading;
+            Phone.Device.Sensor += OnReading;
+        }
+
+        public void Stop() => Phone.Device.Sensor -= OnReading;
+
+        void OnReading(string sensor, float[] values)
+        {
+            if (sensor == name)
+            {
+                deliver(values);
+            }
+        }
+    }
+
     public readonly struct CompassData
     {
         public CompassData(double headingMagneticNorth)
@@ -176,23 +205,13 @@ namespace Xamarin.Essentials
 
     public static class Compass
     {
+        static readonly PhoneSensor sensor = new PhoneSensor("compass", v => ReadingChanged?.Invoke(null, new CompassChangedEventArgs(new CompassData(v[0]))));
+
         public static event EventHandler<CompassChangedEventArgs> ReadingChanged;
 
-        public static void Start(SensorSpeed sensorSpeed)
-        {
-            Phone.Device.Sensor -= OnReading;
-            Phone.Device.Sensor += OnReading;
-        }
+        public static void Start(SensorSpeed sensorSpeed) => sensor.Start();
 
-        public static void Stop() => Phone.Device.Sensor -= OnReading;
-
-        static void OnReading(string sensor, float[] values)
-        {
-            if (sensor == "compass")
-            {
-                ReadingChanged?.Invoke(null, new CompassChangedEventArgs(new CompassData(values[0])));
-            }
-        }
+        public static void Stop() => sensor.Stop();
     }
 
     public readonly struct AccelerometerData
@@ -217,23 +236,13 @@ namespace Xamarin.Essentials
 
     public static class Accelerometer
     {
+        static readonly PhoneSensor sensor = new PhoneSensor("accel", v => ReadingChanged?.Invoke(null, new AccelerometerChangedEventArgs(new AccelerometerData(v[0], v[1], v[2]))));
+
         public static event EventHandler<AccelerometerChangedEventArgs> ReadingChanged;
 
-        public static void Start(SensorSpeed sensorSpeed)
-        {
-            Phone.Device.Sensor -= OnReading;
-            Phone.Device.Sensor += OnReading;
-        }
+        public static void Start(SensorSpeed sensorSpeed) => sensor.Start();
 
-        public static void Stop() => Phone.Device.Sensor -= OnReading;
-
-        static void OnReading(string sensor, float[] values)
-        {
-            if (sensor == "accel")
-            {
-                ReadingChanged?.Invoke(null, new AccelerometerChangedEventArgs(new AccelerometerData(values[0], values[1], values[2])));
-            }
-        }
+        public static void Stop() => sensor.Stop();
     }
 
     public readonly struct MagnetometerData
@@ -258,22 +267,12 @@ namespace Xamarin.Essentials
 
     public static class Magnetometer
     {
+        static readonly PhoneSensor sensor = new PhoneSensor("magnet", v => ReadingChanged?.Invoke(null, new MagnetometerChangedEventArgs(new MagnetometerData(v[0], v[1], v[2]))));
+
         public static event EventHandler<MagnetometerChangedEventArgs> ReadingChanged;
 
-        public static void Start(SensorSpeed sensorSpeed)
-        {
-            Phone.Device.Sensor -= OnReading;
-            Phone.Device.Sensor += OnReading;
-        }
+        public static void Start(SensorSpeed sensorSpeed) => sensor.Start();
 
-        public static void Stop() => Phone.Device.Sensor -= OnReading;
-
-        static void OnReading(string sensor, float[] values)
-        {
-            if (sensor == "magnet")
-            {
-                ReadingChanged?.Invoke(null, new MagnetometerChangedEventArgs(new MagnetometerData(values[0], values[1], values[2])));
-            }
-        }
+        public static void Stop() => sensor.Stop();
     }
 }
