@@ -156,6 +156,11 @@ namespace AreaCalc.Tests
             Phone.Type("txtValue", "1012");
             Assert.Equal("101", Phone.Text("txtValue"));
             Assert.Contains("Hexadecimal | 5", Phone.RowTexts("listview"));
+
+            Phone.Pick("picker", "Decimal");
+            Phone.Type("txtValue", "-12x");
+            Assert.Equal("12", Phone.Text("txtValue"));
+            Assert.Contains("Binary | 1100", Phone.RowTexts("listview"));
         }
     }
 }

@@ -112,13 +112,15 @@ namespace AreaCalc.UnitConverter
         }
         void Convert()
         {   
-            // The text, already filtered to the digits of the chosen base (hex letters included),
-            // goes to the list as typed. The list is only replaced when there is text; otherwise
-            // the previous list stays on screen.
-            if (txtValue.Text.Trim().Length > 0)
+            // The filtered text is applied only after TextChanged returns, so the text here may
+            // still hold characters outside the chosen base. The list is only replaced when the
+            // text is a number in that base (hex letters included); otherwise the previous list
+            // stays on screen, and the pass with the filtered text converts it.
+            var selectVal = picker.SelectedItem as UnitData;
+            var digits = "0123456789ABCDEF".Substring(0, (int)selectVal.factor);
+            if (txtValue.Text.Trim().Length > 0 && txtValue.Text.Trim().ToUpper().All(digits.Contains))
             {
               
-                    var selectVal = picker.SelectedItem as UnitData;
                     ObservableCollection<UnitData> valueliist = baseList.GetValueList(txtValue.Text.Trim(), selectVal);
                     listview.ItemsSource = valueliist;
             }
