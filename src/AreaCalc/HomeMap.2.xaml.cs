@@ -141,15 +141,8 @@ namespace AreaCalc
 
                         if (objItem >= 0)
                         {
-                            if (App.AreaInEditMode)
-                            {
-                                // In edit mode the map already holds the saved area's points ahead
-                                // of the list entries, so the list index is shifted by that count
-                                // to reach the matching map point. Example: 4 saved points and
-                                // list index 1 gives map index 5.
-                                objItem = objItem + App.CurrentPoints.Count;
-                            }
-
+                            // In edit mode too the list was rebuilt from the saved points in map
+                            // order (LoadPointsInEditMode), so the list index is the map index.
                             map.PointRemove(true, objItem);
                         }
 

@@ -3,6 +3,7 @@ using AreaCalc.Helper;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
 using Xamarin.Forms.Xaml;
@@ -53,7 +54,9 @@ namespace AreaCalc
             else
             {
                 // The location is pushed in through MessagingCenter under "UpdateLocation", with
-                // HomeMap as the sender type. The map then recentres on it with a 20 m radius.
+                // HomeMap as the sender type. The map then recentres on it with a 20 m radius. The
+                // page appears again after the report, so the earlier subscription goes first.
+                MessagingCenter.Unsubscribe<HomeMap, LocationEventArgs>(this, "UpdateLocation");
                 MessagingCenter.Subscribe<HomeMap, LocationEventArgs>(this, "UpdateLocation", (sender, arg) =>
                 {
                     map.MoveToRegion(MapSpan.FromCenterAndRadius(new Position(arg.Lat, arg.Lng), Distance.FromMeters(20)));
@@ -87,8 +90,8 @@ namespace AreaCalc
                 if (AreaDataObj != null)
                 {
                     map.MoveToRegion(MapSpan.FromCenterAndRadius(
-                        new Position(double.Parse(AreaDataObj.Pins[0].Lat),
-                        double.Parse(AreaDataObj.Pins[0].Lng)), Distance.FromMeters(500)));
+                        new Position(double.Parse(AreaDataObj.Pins[0].Lat, CultureInfo.InvariantCulture),
+                        double.Parse(AreaDataObj.Pins[0].Lng, CultureInfo.InvariantCulture)), Distance.FromMeters(500)));
                     return;
                 }
 
@@ -298,8 +301,8 @@ namespace AreaCalc
             // Pins are stored as "lat,lng" strings, so index 0 is the latitude and index 1 is the
             // longitude.
             string[] str = lstpins[0].Split(',');
-            double lat = double.Parse(str[0]);
-            double lng = double.Parse(str[1]);
+            double lat = double.Parse(str[0], CultureInfo.InvariantCulture);
+            double lng = double.Parse(str[1], CultureInfo.InvariantCulture);
             PinTBD = new MapTapEventArgs() { NewPosition = new Position(lat, lng), Position = new Position(lat, lng), Tag = (1 + i).ToString() };
             FineTune_Tapped(sender, e);
         }
@@ -367,6 +370,8 @@ namespace AreaCalc
             areaDataObj.Pins = pinslstLatLng;
             SavedData s = new SavedData();
             s.SaveMyArea(areaDataObj);
+            // From now on this plot is saved again under its name, like a reopened one.
+            AreaDataObj = areaDataObj;
             overlayMessage.ShowMessage("Data Saved.", false, false);
         }
 
@@ -478,8 +483,8 @@ namespace AreaCalc
             int i = pickPoint.SelectedIndex;
             // The picker's index matches the pin order, so index i is pin tag i + 1.
             string[] str = lstpins[i].Split(',');
-            double lat = double.Parse(str[0]);
-            double lng = double.Parse(str[1]);
+            double lat = double.Parse(str[0], CultureInfo.InvariantCulture);
+            double lng = double.Parse(str[1], CultureInfo.InvariantCulture);
             PinTBD = new MapTapEventArgs() { NewPosition = new Position(lat, lng), Position = new Position(lat, lng), Tag = (1 + i).ToString() };
             map.fineTunePoint = PinTBD.Tag;
             map.MoveToRegion(MapSpan.FromCenterAndRadius(new Position(PinTBD.Position.Latitude,

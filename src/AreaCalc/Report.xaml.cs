@@ -1,6 +1,7 @@
 using AreaCalc.Helper;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using Xamarin.Essentials;
@@ -209,13 +210,13 @@ namespace AreaCalc
 
         private double getDistance(string latLngA, string LatLngB)
         {
-            // double.Parse uses the current culture. Where the decimal mark is a comma, "12.5"
-            // reads differently or fails, and this method has no catch of its own.
-            double lat1 = double.Parse(latLngA.Split(',')[0]);
-            double lon1 = double.Parse(latLngA.Split(',')[1]);
+            // The points are written with a dot decimal mark whatever the device's culture, so
+            // they are read the same way. This method has no catch of its own.
+            double lat1 = double.Parse(latLngA.Split(',')[0], CultureInfo.InvariantCulture);
+            double lon1 = double.Parse(latLngA.Split(',')[1], CultureInfo.InvariantCulture);
 
-            double lat2 = double.Parse(LatLngB.Split(',')[0]);
-            double lon2 = double.Parse(LatLngB.Split(',')[1]);
+            double lat2 = double.Parse(LatLngB.Split(',')[0], CultureInfo.InvariantCulture);
+            double lon2 = double.Parse(LatLngB.Split(',')[1], CultureInfo.InvariantCulture);
 
             return GetDeviceInfo.GetDistanceBetweenPoints(lat1, lon1, lat2, lon2);
         }
@@ -232,11 +233,11 @@ namespace AreaCalc
             string bearing = "";
             try
             {
-                double lat1 = double.Parse(point1.Split(',')[0]);
-                double lon1 = double.Parse(point1.Split(',')[1]);
+                double lat1 = double.Parse(point1.Split(',')[0], CultureInfo.InvariantCulture);
+                double lon1 = double.Parse(point1.Split(',')[1], CultureInfo.InvariantCulture);
 
-                double lat2 = double.Parse(point2.Split(',')[0]);
-                double lon2 = double.Parse(point2.Split(',')[1]);
+                double lat2 = double.Parse(point2.Split(',')[0], CultureInfo.InvariantCulture);
+                double lon2 = double.Parse(point2.Split(',')[1], CultureInfo.InvariantCulture);
 
                 // y = sin(dLon)·cos(lat2), x = cos(lat1)·sin(lat2) −
                 // sin(lat1)·cos(lat2)·cos(dLon), all in radians.

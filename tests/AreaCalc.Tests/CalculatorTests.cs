@@ -65,7 +65,7 @@ namespace AreaCalc.Tests
         [InlineData("Rectangle Cuboid", "txtLength=2;txtHeight=3;txtWidth=4.5", "lblResult=27;lblArea=57;lbldia=5.766")]
         [InlineData("Square Pyramid", "txtBase=6;txtHeight=4", "lblResult=48;lblArea=96")]
         [InlineData("Rectangle Pyramid", "txtBase=6;txtwidth=8;txtHeight=4", "lblResult=64;lblArea=121.941")]
-        [InlineData("Frustum Pyramid", "txtBase=16;txtwidth=4;txtHeight=3", "lblResult=28;lblArea=3.873")]
+        [InlineData("Frustum Pyramid", "txtBase=16;txtwidth=4;txtHeight=3", "lblResult=28;lblArea=3.162")]
         [InlineData("Prism", "txtRadius=3;txtLength=4;txtDepth=5;txtHeight=10", "lblResult=60;lblArea=132")]
         [InlineData("Sphere", "txtRadius=3", "lblResult=113.097;lblArea=113.097")]
         [InlineData("Spherical Cap", "txtRadius=5;txtHeight=2", "lblResult=54.454;lblArea=113.097")]

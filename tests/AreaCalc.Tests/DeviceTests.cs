@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using Xunit;
 
@@ -22,6 +24,35 @@ namespace AreaCalc.Tests
             {
                 "lblMagneticFieldX", "lblMagneticFieldY", "lblMagneticFieldZ", "lblOrientationX", "lblOrientationY", "lblOrientationZ", "lblLat", "lblLng"
             }.Select(Phone.Text));
+        }
+
+        [Fact]
+        public void ACompassPageThatWasLeftIsFreedAndTheNextOneReadsTheSensors()
+        {
+            var left = OpenTurnAndLeaveTheCompass();
+            // The navigation's own continuation lets go of the page soon; the sensors must not hold it.
+            for (int i = 0; i < 50 && left.IsAlive; i++)
+            {
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.False(left.IsAlive, "the sensors still hold the page that was left");
+            Phone.Tap("Compass");
+            Phone.Compass(10);
+            Phone.Wait(600);
+            Assert.Equal("10 Degree", Phone.Text("lblx"));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        WeakReference OpenTurnAndLeaveTheCompass()
+        {
+            Phone.Tap("Compass");
+            Phone.Compass(123.4);
+            Phone.Wait(600);
+            var page = new WeakReference(Phone.Page);
+            Phone.Back();
+            return page;
         }
 
         [Fact]

@@ -180,15 +180,18 @@ namespace AreaCalc.Tests
             Phone.Type("txtAreaName", "Farm");
             Phone.Tap("btnSaveArea");
             AssertMessage("Data Saved.");
+            Phone.MapClick(-0.001, 0);
+            Phone.Tap("save");
+            AssertMessage("Data Saved.");
 
             Phone.Back();
             Phone.Tap("Saved Area");
             Phone.Tap("Farm");
-            Phone.MapClick(-0.001, 0);
+            Phone.MapClick(-0.002, 0);
             Phone.Tap("save");
             AssertMessage("Data Saved.");
             var farm = new AreaCalc.Helper.SavedData().GetSavedArea().Single(a => a.Areaname == "Farm");
-            Assert.Equal(new[] { "0", "0", "0.001", "0.001", "-0.001" }, farm.Pins.Select(p => p.Lat));
+            Assert.Equal(new[] { "0", "0", "0.001", "0.001", "-0.001", "-0.002" }, farm.Pins.Select(p => p.Lat));
         }
 
         [Fact]
@@ -222,24 +225,36 @@ namespace AreaCalc.Tests
             Assert.Empty(Phone.RowTexts("lstMyArea"));
         }
 
-        [Fact]
-        public void TheReportTabulatesPointsSidesAreaPerimeterAndDiagonals()
+        [Theory]
+        [InlineData("")]
+        [InlineData("de-DE")]
+        public void TheReportTabulatesPointsSidesAreaPerimeterAndDiagonals(string culture)
         {
-            OpenMapAndMarkSquare();
-            Phone.Tap("report");
-            string report = Phone.Screen();
-            foreach (var row in new[]
+            // Where the decimal mark is a comma the points still read back as they were marked.
+            var deviceCulture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo(culture);
+            try
             {
-                "1 | 0 | 0", "4 | 0.001 | 0",
-                $"1,2 | {Side:0.##} | {Side * 3.281:0.##} | 90",
-                $"2,3 | {Side:0.##} | {Side * 3.281:0.##} | 0",
-                $"4,1 | {Side:0.##} | {Side * 3.281:0.##} | 180",
-                $"Square Meter | {Side * Side:0.####}",
-                $"Perimeter (m) | {4 * Side:0.##}", $"Perimeter (Km) | {4 * Side / 1000:0.##}",
-                $"1,3 | {Side * Math.Sqrt(2):0.##} |",
-            })
+                OpenMapAndMarkSquare();
+                Phone.Tap("report");
+                string report = Phone.Screen();
+                foreach (var row in new[]
+                {
+                    "1 | 0 | 0", "4 | 0.001 | 0",
+                    $"1,2 | {Side:0.##} | {Side * 3.281:0.##} | 90",
+                    $"2,3 | {Side:0.##} | {Side * 3.281:0.##} | 0",
+                    $"4,1 | {Side:0.##} | {Side * 3.281:0.##} | 180",
+                    $"Square Meter | {Side * Side:0.####}",
+                    $"Perimeter (m) | {4 * Side:0.##}", $"Perimeter (Km) | {4 * Side / 1000:0.##}",
+                    $"1,3 | {Side * Math.Sqrt(2):0.##} |",
+                })
+                {
+                    Assert.Contains(row, report);
+                }
+            }
+            finally
             {
-                Assert.Contains(row, report);
+                CultureInfo.CurrentCulture = deviceCulture;
             }
         }
     }

@@ -10,6 +10,7 @@ namespace AreaCalc.Compass
     {
         int ID = 0;
         SensorSpeed speed = SensorSpeed.UI;
+        bool sensorsStopped;
         public Home(int id)
         {
             InitializeComponent();
@@ -205,18 +206,48 @@ namespace AreaCalc.Compass
         protected override void OnAppearing()
         {
             base.Title = "Compass & leveler";
+            // The sensors released when the page disappeared start again when it comes back.
+            if (sensorsStopped)
+            {
+                sensorsStopped = false;
+                try
+                {
+                    if (ID == 1)
+                    {
+                        Xamarin.Essentials.Compass.ReadingChanged += Compass_ReadingChanged;
+                        Xamarin.Essentials.Compass.Start(speed);
+                    }
+                }
+                catch { }
+                try
+                {
+                    Accelerometer.ReadingChanged += Accelerometer_ReadingChanged;
+                    Accelerometer.Start(speed);
+                }
+                catch { }
+                try
+                {
+                    Magnetometer.ReadingChanged += Magnetometer_ReadingChanged;
+                    Magnetometer.Start(speed);
+                }
+                catch { }
+            }
         }
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
-            // Each Stop is in its own try, so a failure in one still lets the rest stop.
+            // Each Stop is in its own try, so a failure in one still lets the rest stop. The
+            // handlers are released too: the sensors' events are static and would keep this page.
+            sensorsStopped = true;
             try
             {
+                Accelerometer.ReadingChanged -= Accelerometer_ReadingChanged;
                 Accelerometer.Stop();
             }
             catch { }
             try
             {
+                Magnetometer.ReadingChanged -= Magnetometer_ReadingChanged;
                 Magnetometer.Stop();
             }
             catch { }
@@ -225,6 +256,7 @@ namespace AreaCalc.Compass
                 // The compass is only started when ID is 1, so it is only stopped in that case.
                 if (ID == 1)
                 {
+                    Xamarin.Essentials.Compass.ReadingChanged -= Compass_ReadingChanged;
                     Xamarin.Essentials.Compass.Stop();
                 }
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Android.Gms.Maps;
 using Xamarin.Forms.Maps.Android;
@@ -201,7 +202,7 @@ namespace AreaCalc.Droid
                     MarkerOptions mrk = new MarkerOptions();
                     // Each entry must be "lat,lng" with two numbers; a malformed entry throws out
                     // of OnMapReady.
-                    mrk.SetPosition(new LatLng(double.Parse(ld.Split(',')[0]), double.Parse(ld.Split(',')[1])));
+                    mrk.SetPosition(new LatLng(double.Parse(ld.Split(',')[0], CultureInfo.InvariantCulture), double.Parse(ld.Split(',')[1], CultureInfo.InvariantCulture)));
                     mrk.Draggable(true);
                     lst.Add(mrk);
                 }
@@ -396,7 +397,7 @@ namespace AreaCalc.Droid
                 mrk.SetIcon(GetCustomBitmapDescriptor((i + 1).ToString()));
                 lst[i] = mrk;
                 _map.AddMarker(mrk);
-                lstPoints.Add(string.Format("{0},{1}", mrk.Position.Latitude, mrk.Position.Longitude));
+                lstPoints.Add(string.Format(CultureInfo.InvariantCulture, "{0},{1}", mrk.Position.Latitude, mrk.Position.Longitude));
             }
             (Element as ExtMap).PinsOnMap = lstPoints;
             var polygonOptions = new PolygonOptions();
@@ -435,7 +436,7 @@ namespace AreaCalc.Droid
                     lst[i] = mrk;
                 }
                 _map.AddMarker(mrk);
-                lstPoints.Add(string.Format("{0},{1}", mrk.Position.Latitude, mrk.Position.Longitude));
+                lstPoints.Add(string.Format(CultureInfo.InvariantCulture, "{0},{1}", mrk.Position.Latitude, mrk.Position.Longitude));
             }
             (Element as ExtMap).PinsOnMap = lstPoints;
             var polygonOptions = new PolygonOptions();

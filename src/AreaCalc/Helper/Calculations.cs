@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace AreaCalc.Helper
 {
@@ -50,7 +51,7 @@ namespace AreaCalc.Helper
         static double[] Parse(string point)
         {
             string[] parts = point.Split(',');
-            return new[] { double.Parse(parts[0]), double.Parse(parts[1]) };
+            return new[] { double.Parse(parts[0], CultureInfo.InvariantCulture), double.Parse(parts[1], CultureInfo.InvariantCulture) };
         }
     }
 }

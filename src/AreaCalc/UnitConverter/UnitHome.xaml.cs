@@ -21,11 +21,10 @@ namespace AreaCalc.UnitConverter
 
 			picker.ItemsSource = lstUnits;
 			picker.ItemDisplayBinding = new Binding("UnitName");
-			// Setting the index raises SelectedIndexChanged, so Convert runs once here with the
-			// XAML default "0" already loaded by InitializeComponent.
-			picker.SelectedIndex = 0;
-
 			lstViewUnit.ItemsSource = lstConverterUnits;
+			// Setting the index raises SelectedIndexChanged, so Convert runs once here with the
+			// XAML default "0" already loaded by InitializeComponent, and its list is the one shown.
+			picker.SelectedIndex = 0;
 		}
 
 		void picker_SelectedIndexChanged(object sender, System.EventArgs e)

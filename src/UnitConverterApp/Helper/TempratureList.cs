@@ -57,7 +57,7 @@ namespace UnitConverterApp.Helper
             datares.UnitDesc = "Kelvin";
             datares.PlusFactor = 273.15;
             datares.factor = 1;
-            datares.UnitSymbol = "mm²";
+            datares.UnitSymbol = "K";
             datares.BaseValue = 0;
             data.Add(datares);
 

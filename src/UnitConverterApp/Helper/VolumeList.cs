@@ -50,7 +50,7 @@ namespace UnitConverterApp.Helper
             datares.UnitName = "Liter";
             datares.UnitDesc = "Liter";
             datares.factor = 1;
-            datares.UnitSymbol = "°F";
+            datares.UnitSymbol = "L";
             datares.BaseValue = 0;
             data.Add(datares);
 

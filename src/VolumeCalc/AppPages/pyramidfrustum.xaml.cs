@@ -77,7 +77,9 @@ namespace VolumeCalc.AppPages
                 // Frustum volume V = h(B1 + B2 + √(B1·B2))/3. For example, B1=16, B2=4, h=3 gives
                 // √64=8 and 3·28/3 = 28.
                 var result = h* (B1 + B2 + Math.Sqrt(B1 * B2)) / 3;
-                var area = Math.Sqrt(h*h + ((B1 / 2 - B2 / 2)));
+                // Side length: the slant height over the square bases' half-difference of sides,
+                // √(h² + ((√B1 - √B2)/2)²); for B1=16, B2=4, h=3 that is √10 ≈ 3.162.
+                var area = Math.Sqrt(h*h + Math.Pow(Math.Sqrt(B1) / 2 - Math.Sqrt(B2) / 2, 2));
                 // "0.###" shows at most three decimals and drops trailing zeros, so 28 displays as
                 // "28".
                 lblResult.Text = result.ToString("0.###");
