@@ -30,7 +30,7 @@ namespace Android.Gms.Ads
 
     public sealed class AdSize : Java.Lang.Object
     {
-        public static AdSize Banner { get; } = new AdSize();
+        public static AdSize SmartBanner { get; } = new AdSize();
     }
 
     public sealed class AdView : Android.Views.View

@@ -105,6 +105,8 @@ namespace Android.Content
 
         public virtual Context ApplicationContext => this;
 
+        public virtual string PackageName => "example.areacalculator";
+
         public virtual Android.Content.Res.Resources Resources { get; } = new Android.Content.Res.Resources();
 
         public virtual Java.Lang.Object GetSystemService(string name)
@@ -163,6 +165,18 @@ namespace Android.Content
             Extras["data"] = data;
             return this;
         }
+
+        public virtual Intent AddFlags(ActivityFlags flags)
+        {
+            Extras["flags"] = flags;
+            return this;
+        }
+    }
+
+    [Flags]
+    public enum ActivityFlags
+    {
+        GrantReadUriPermission = 1
     }
 }
 
@@ -367,6 +381,13 @@ namespace AndroidX.Core.Content
     {
         /// <summary>The phone grants the permissions the app declares.</summary>
         public static Permission CheckSelfPermission(Context context, string permission) => Permission.Granted;
+    }
+
+    public class FileProvider : Java.Lang.Object
+    {
+        /// <summary>The content URI another app reads the file through, named by the provider's authority.</summary>
+        public static global::Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file) =>
+            global::Android.Net.Uri.Parse("content://" + authority + "/" + System.Uri.EscapeDataString(System.IO.Path.GetFileName(file.AbsolutePath)));
     }
 }
 

@@ -57,16 +57,16 @@ namespace AreaCalc.Droid
                         SHowFaceBookAds(AdMobUnitID, e);
                     }
                 }
-
-                base.OnElementChanged(e);
             }
             catch { }
+            // The base renderer is set up even when the ad could not be created.
+            base.OnElementChanged(e);
         }
 
         void SHowGoogleAds(string bannerID, ElementChangedEventArgs<View> e)
         {
             var adView = new AdView(base.Context);
-            adView.AdSize = AdSize.Banner;
+            adView.AdSize = AdSize.SmartBanner;
             adView.AdUnitId = bannerID;
 
             var requestbuilder = new AdRequest.Builder();

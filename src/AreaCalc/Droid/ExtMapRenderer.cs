@@ -343,17 +343,20 @@ namespace AreaCalc.Droid
 
         protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.Maps.Map> e)
         {
-            if (_map != null)
+            // Element is already the new element here; the handlers were added to the old one.
+            if (_map != null && e.OldElement is ExtMap oldMap)
             {
                 _map.MapClick -= googleMap_MapClick;
                 _map.MarkerClick -= googleMap_MarkerClick;
                 _map.MarkerDragEnd -= googleMap_MarkerDragEnd;
                 _map.MarkerDragStart -= googleMap_MarkerDragStart;
-                (Element as ExtMap).PinDelete -= ExtMapRenderer_PinDelete;
-                (Element as ExtMap).ClearPins -= ExtMapRenderer_ClearPins;
-                (Element as ExtMap).AddNewPin -= ExtMapRenderer_AddNewPin;
-                (Element as ExtMap).PinLocationChanged -= ExtMapRenderer_PinLocationChanged;
-                (Element as ExtMap).PinLocationChanged -= ExtMapRenderer_PinLocationChanged;
+                _map.CameraChange -= googleMap_CameraChange;
+                oldMap.PinDelete -= ExtMapRenderer_PinDelete;
+                oldMap.ClearPins -= ExtMapRenderer_ClearPins;
+                oldMap.AddNewPin -= ExtMapRenderer_AddNewPin;
+                oldMap.PinLocationChanged -= ExtMapRenderer_PinLocationChanged;
+                oldMap.FitToScreen -= ExtMapRenderer_FitToScreen;
+                oldMap.ChangeMapTypeEvent -= ExtMapRenderer_ChangeMapTypeEvent;
 
             }
             base.OnElementChanged(e);

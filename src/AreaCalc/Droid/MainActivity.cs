@@ -105,15 +105,14 @@ namespace AreaCalc.Droid
             {
 
                 // Both location permissions are requested in one dialog; the result arrives in
-                // OnRequestPermissionsResult under REQUEST_LOCATION.
+                // OnRequestPermissionsResult under REQUEST_LOCATION, which then asks for storage.
                 RequestPermissions(PERMISSIONS_Location, REQUEST_LOCATION);
             }
-
-            if (ContextCompat.CheckSelfPermission(this, Android.Manifest.Permission.WriteExternalStorage) != Permission.Granted)
+            else if (ContextCompat.CheckSelfPermission(this, Android.Manifest.Permission.WriteExternalStorage) != Permission.Granted)
             {
 
-                // This may run while the location request above is still pending, so the two
-                // results come back separately and are told apart by their request codes.
+                // Android takes one request at a time: a second one made while the location
+                // request is pending is cancelled at once with empty results.
                 RequestPermissions(PERMISSIONS_STORAGE, REQUEST_WriteStorage);
             }
 
@@ -145,6 +144,11 @@ namespace AreaCalc.Droid
 
                     Google.Android.Material.Snackbar.Snackbar.Make(view, "Application require permission to access your location to work properly. ", Google.Android.Material.Snackbar.Snackbar.LengthShort).Show();
 
+                }
+                // The storage request waits until the location request has been answered.
+                if (ContextCompat.CheckSelfPermission(this, Android.Manifest.Permission.WriteExternalStorage) != Permission.Granted)
+                {
+                    RequestPermissions(PERMISSIONS_STORAGE, REQUEST_WriteStorage);
                 }
             }
             else if (requestCode == REQUEST_WriteStorage)
@@ -296,12 +300,15 @@ namespace AreaCalc.Droid
 
             try
             {
-                var pdfFile = Android.Net.Uri.FromFile(new Java.IO.File(fileName));
+                // The mail app reads the file through the app's FileProvider (see the manifest),
+                // with the read grant below; it may not open a raw file URI.
+                var pdfFile = FileProvider.GetUriForFile(this, PackageName + ".fileprovider", new Java.IO.File(fileName));
              
                 var email = new Intent(Intent.ActionSendto);
                 // The "mailto:" data with ActionSendto limits the chooser to e-mail apps.
                 email.SetData(Android.Net.Uri.Parse("mailto:"));
                 email.PutExtra(Intent.ExtraStream, pdfFile);
+                email.AddFlags(ActivityFlags.GrantReadUriPermission);
                 email.PutExtra(Intent.ExtraSubject, "Area Calculator - PDF");
               
                 activity.StartActivity(Intent.CreateChooser(email, "Send email..."));

@@ -31,6 +31,8 @@ namespace AreaCalc.Droid
         /// </summary>
         protected override void OnMapReady(GoogleMap googleMap)
         {
+            // The base renderer wires the pins, the camera and the map's events.
+            base.OnMapReady(googleMap);
             _map = googleMap;
             
             try
@@ -63,18 +65,18 @@ namespace AreaCalc.Droid
         {
             base.OnElementChanged(e);
 
-            if (Element == null || Control == null)
-                return;
-
-     
-
             // The delegate is detached from the old element so that it no longer calls into this
-            // renderer.
+            // renderer, also when the renderer is detached and has no new element.
             if (e.OldElement != null)
             {
                 ((MapFineExt)e.OldElement).NativeGetMapCenterLocation = null;
           
             }
+
+            if (Element == null || Control == null)
+                return;
+
+     
 
             if(e.NewElement != null)
             {
