@@ -1,4 +1,3 @@
-#pragma warning disable CS0105
 using System;
 using Xamarin.Forms.Xaml;
 using AreaCalc;
@@ -6,9 +5,7 @@ using AreaCalc.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
-using Xamarin.Forms.Xaml;
 using Xamarin.Forms.Maps;
-using AreaCalc.Controls;
 namespace AreaCalc.Controls {
 	[global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
     public partial class DeleteConfirmationCtl : Xamarin.Forms.ContentView {
