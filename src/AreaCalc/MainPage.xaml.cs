@@ -83,7 +83,7 @@ namespace AreaCalc
             await Navigation.PushAsync(new Compass.Home(2) { Title = "Leveler" });
         }
 
-        async void TapGestureOpenScale_Tapped(object sender, EventArgs e)
+        async void TapGestureOpenArea_Tapped(object sender, EventArgs e)
         {
             Helper.GetDeviceInfo.ShowInterstitialAd();
             await Navigation.PushAsync(new Area.AreaMenu { Title = "Other Area" });
@@ -127,7 +127,7 @@ namespace AreaCalc
         {
             // Returning true consumes the back press, so the app only closes through the Yes
             // button of the exit overlay.
-            cntExite.IsVisible = true;
+            cntExit.IsVisible = true;
             
             return true;
         }
@@ -139,7 +139,7 @@ namespace AreaCalc
         {
             // Hides the overlay and leaves the page as it was, so the next back press shows it
             // again.
-            cntExite.IsVisible = false;
+            cntExit.IsVisible = false;
         }
 
         void mnuEmail_Clicked(object sender, EventArgs e)
