@@ -32,7 +32,7 @@ namespace AreaCalc.Controls
         static void TextTitlePropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
             CardCtl control = (CardCtl)bindable;
-            control.lblDispaly.Text = newValue.ToString();
+            control.lblDisplay.Text = newValue.ToString();
         }
 
         public string TitleText
