@@ -18,7 +18,7 @@ namespace UnitConverterApp.Helper
         {
             // Converts the entered value to meter/second. Example: 36 kilometer/hour gives 36 *
             // 1000 / 3600 = 10 m/s.
-            double avalval = double.Parse(val) * objData.factor / objData.factor2;
+            double baseValue = double.Parse(val) * objData.factor / objData.factor2;
             // A fresh list is built on each call, so results never carry over between conversions.
             var data = UnitData();
             for (int i = 0; i < data.Count; i++)
@@ -26,7 +26,7 @@ namespace UnitConverterApp.Helper
                 var data1 = data[i];
                 // Inverse of the step above. Example: 10 m/s as meter/minute gives 10 / 1 * 60 =
                 // 600.
-                data1.BaseValue = avalval / data1.factor * data1.factor2;
+                data1.BaseValue = baseValue / data1.factor * data1.factor2;
                 data[i] = data1;
             }
             return data;

@@ -17,7 +17,7 @@ namespace UnitConverterApp.Helper
         public override ObservableCollection<UnitData> GetValueList(string val, UnitData objData)
         {
             // The entered value is first turned into Celsius by the ID of the chosen unit.
-            double avalval = ConvertToBase(objData.ID, double.Parse(val)); 
+            double baseValue = ConvertToBase(objData.ID, double.Parse(val)); 
             var data = UnitData();
             for (int i = 0; i < data.Count; i++)
             {
@@ -25,7 +25,7 @@ namespace UnitConverterApp.Helper
 
                 // Each result is rounded to two decimals. Example: 100 °F gives (100 - 32) / 1.8 =
                 // 37.78 °C.
-                data1.BaseValue = Math.Round(ConvertFromBase(data1.ID, avalval), 2);                
+                data1.BaseValue = Math.Round(ConvertFromBase(data1.ID, baseValue), 2);                
                 data[i] = data1;
             }
             return data;

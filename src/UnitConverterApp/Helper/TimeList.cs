@@ -16,14 +16,14 @@ namespace UnitConverterApp.Helper
         public override ObservableCollection<UnitData> GetValueList(string val, UnitData objData)
         {
             // Converts the entered value to seconds. Example: 2 Hour gives 2 * 3600 = 7200 s.
-            double avalval = double.Parse(val) * objData.factor;
+            double baseValue = double.Parse(val) * objData.factor;
             var data = UnitData();
             for (int i = 0; i < data.Count; i++)
             {
                 var data1 = data[i];
                 // Seconds divided by the target unit's size. Example: 7200 s as Minute gives 7200
                 // / 60 = 120.
-                data1.BaseValue = (avalval / (data1.factor));
+                data1.BaseValue = (baseValue / (data1.factor));
                 data[i] = data1;
             }
             return data;

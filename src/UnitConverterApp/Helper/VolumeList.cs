@@ -18,14 +18,14 @@ namespace UnitConverterApp.Helper
         {
             // Converts the entered value to liters. Example: 500 Milliliter gives 500 / 1000 = 0.5
             // L.
-            double avalval = double.Parse(val) / objData.factor;
+            double baseValue = double.Parse(val) / objData.factor;
             var data = UnitData();
             for (int i = 0; i < data.Count; i++)
             {
                 var data1 = data[i];
                 // Liters times the target unit's count per liter. Example: 0.5 L as Cubic
                 // Centimeter gives 0.5 * 1000 = 500.
-                data1.BaseValue = (avalval * (data1.factor));
+                data1.BaseValue = (baseValue * (data1.factor));
                 data[i] = data1;
             }
             return data;

@@ -18,14 +18,14 @@ namespace UnitConverterApp.Helper
         {
             // Converts the entered value to kilograms. Example: 2000 Gram gives 2000 / 1000 = 2
             // kg.
-            double avalval = double.Parse(val) / objData.factor;
+            double baseValue = double.Parse(val) / objData.factor;
             var data = UnitData();
             for (int i = 0; i < data.Count; i++)
             {
                 var data1 = data[i];
                 // Kilograms times the target unit's count per kilogram. Example: 2 kg as Pound
                 // gives 2 * 2.2046244202 ≈ 4.409.
-                data1.BaseValue = (avalval * (data1.factor));
+                data1.BaseValue = (baseValue * (data1.factor));
                 data[i] = data1;
             }
             return data;
