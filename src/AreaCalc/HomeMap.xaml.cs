@@ -17,7 +17,7 @@ namespace AreaCalc
         private ObservableCollection<Pin> pins = new ObservableCollection<Pin>();
         private MapTapEventArgs PinTBD;
         private AreaData AreaDataObj;
-        private readonly object lockOjc = new object();
+        private readonly object lockObj = new object();
         bool chk = true;
         private bool IsLoadedOnce;
 
@@ -183,7 +183,7 @@ namespace AreaCalc
         private void lblDelete_Tapped(object sender, System.EventArgs e)
         {
             // The lock and the chk flag together let only one delete through per pin click.
-            lock (lockOjc)
+            lock (lockObj)
             {
                 // chk is set back to true each time a pin is clicked. A second delete tap before
                 // the next pin click does nothing, so the same PinTBD is never passed to

@@ -21,9 +21,9 @@ namespace AreaCalc.Area
             try
             {
                 //validation
-                string radium = txtA.Text.Trim();
+                string strRadius = txtA.Text.Trim();
                 string Angle = txtB.Text.Trim();
-                if (string.IsNullOrEmpty(radium))
+                if (string.IsNullOrEmpty(strRadius))
                 {
                     overlayMessage.ShowMessage("Enter radius (R).", false, true);
 
@@ -41,7 +41,7 @@ namespace AreaCalc.Area
                 {
                     // Parse uses the current culture, so the decimal separator depends on the
                     // device locale.
-                    r = double.Parse(radium);
+                    r = double.Parse(strRadius);
                 }
                 catch
                 {

@@ -50,11 +50,11 @@ namespace AreaCalc.Droid
                 {
                     if (App.IsGoogleAd())
                     {
-                        SHowGoogleAds(AdMobUnitID, e);
+                        ShowGoogleAds(AdMobUnitID, e);
                     }
                     else
                     {
-                        SHowFaceBookAds(AdMobUnitID, e);
+                        ShowFaceBookAds(AdMobUnitID, e);
                     }
                 }
             }
@@ -63,7 +63,7 @@ namespace AreaCalc.Droid
             base.OnElementChanged(e);
         }
 
-        void SHowGoogleAds(string bannerID, ElementChangedEventArgs<View> e)
+        void ShowGoogleAds(string bannerID, ElementChangedEventArgs<View> e)
         {
             var adView = new AdView(base.Context);
             adView.AdSize = AdSize.SmartBanner;
@@ -94,7 +94,7 @@ namespace AreaCalc.Droid
             else
                 return 90;  //Smart Banner Landscape
         }
-        void SHowFaceBookAds(string bannerID, ElementChangedEventArgs<View> e)
+        void ShowFaceBookAds(string bannerID, ElementChangedEventArgs<View> e)
         {
 
             Xamarin.Facebook.Ads.AdView fbAdView = new Xamarin.Facebook.Ads.AdView(Context, bannerID, GetAdSize());

@@ -29,7 +29,7 @@ namespace AreaCalc.Droid
         /// PinsOnMap.
         /// </summary>
         List<string> lstPoints = new List<string>();
-        float zoomCuurentLevel = 22;
+        float zoomCurrentLevel = 22;
 
         public ExtMapRenderer(Android.Content.Context context) : base(context)
         {
@@ -158,7 +158,7 @@ namespace AreaCalc.Droid
             {
                 // In fine-tune mode the selected point follows the camera centre, so panning moves
                 // that point live.
-                zoomCuurentLevel = (float)e.Position.Zoom;
+                zoomCurrentLevel = (float)e.Position.Zoom;
                 if ((Element as ExtMap).isFineTune && !string.IsNullOrEmpty((Element as ExtMap).fineTunePoint))
                 {
                     int i = Int32.Parse((Element as ExtMap).fineTunePoint);

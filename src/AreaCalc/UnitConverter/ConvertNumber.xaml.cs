@@ -121,8 +121,8 @@ namespace AreaCalc.UnitConverter
             if (txtValue.Text.Trim().Length > 0 && txtValue.Text.Trim().ToUpper().All(digits.Contains))
             {
               
-                    ObservableCollection<UnitData> valueliist = baseList.GetValueList(txtValue.Text.Trim(), selectVal);
-                    listview.ItemsSource = valueliist;
+                    ObservableCollection<UnitData> valueList = baseList.GetValueList(txtValue.Text.Trim(), selectVal);
+                    listview.ItemsSource = valueList;
             }
         }
 

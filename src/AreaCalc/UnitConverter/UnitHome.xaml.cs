@@ -45,10 +45,10 @@ namespace AreaCalc.UnitConverter
 			{
 				var unitIndex = picker.SelectedIndex;
 				var unitdata = AreaUnits.GetAreaList(amount, unitIndex);
-				var conveterList = new ObservableCollection<UnitData>(unitdata);
+				var converterList = new ObservableCollection<UnitData>(unitdata);
 				// A fresh collection replaces lstConverterUnits, which only fills the list before
 				// the first conversion.
-				lstViewUnit.ItemsSource = conveterList;
+				lstViewUnit.ItemsSource = converterList;
 			}
 		}
 
