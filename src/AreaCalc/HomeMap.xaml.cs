@@ -468,7 +468,7 @@ namespace AreaCalc
             cntHelp.IsVisible = false;
         }
 
-        private void MnuSettings_Clicked(object sender, System.EventArgs e)
+        private void MnuHelp_Clicked(object sender, System.EventArgs e)
         {
             cntHelp.IsVisible = true;
         }

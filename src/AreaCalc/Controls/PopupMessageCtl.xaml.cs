@@ -16,7 +16,7 @@ namespace AreaCalc.Controls
         /// Reset by every overload, so a modal flag never carries over to a later message without
         /// one.
         /// </summary>
-        bool ISModel;
+        bool IsModal;
 		public PopupMessageCtl ()
 		{
 			InitializeComponent ();
@@ -30,7 +30,7 @@ namespace AreaCalc.Controls
             {
                 // Must match how the screen was pushed: modal screens need PopModalAsync, others
                 // PopAsync.
-                if (ISModel)
+                if (IsModal)
                     await Navigation.PopModalAsync();
                 else
                     await Navigation.PopAsync();
@@ -38,7 +38,7 @@ namespace AreaCalc.Controls
         }
         public void ShowMessage(string Message, bool isCustomAction, bool isError)
         {
-            ISModel = false;
+            IsModal = false;
             lblMessage.Text = Message;
             this.IsVisible = true;
             if(isError)
@@ -59,7 +59,7 @@ namespace AreaCalc.Controls
         /// </summary>
         public void ShowMessage(string Message, bool isCustomAction, string Header)
         {
-            ISModel = false;
+            IsModal = false;
             lblMessage.Text = Message;
             this.IsVisible = true;
             lblHeader.Text = Header;
@@ -72,9 +72,9 @@ namespace AreaCalc.Controls
                 Action = 0;
             }
         }
-        public void ShowMessage(string Message, bool isCustomAction, bool isError, bool isModel)
+        public void ShowMessage(string Message, bool isCustomAction, bool isError, bool isModal)
         {
-            ISModel = isModel;
+            IsModal = isModal;
             lblMessage.Text = Message;
             this.IsVisible = true;
             if (isError)

@@ -27,7 +27,7 @@ namespace AreaCalc.VolCal
         /// Unlike the card handlers, this one leaves BackgroundColor unset, so the cylinder page
         /// keeps whatever background it defines itself.
         /// </summary>
-        async void TapGestureUpdateProfile_Tapped(object sender, EventArgs e)
+        async void TapGestureOpenCylinder_Tapped(object sender, EventArgs e)
         {
             await Navigation.PushAsync(new VolumeCalc.AppPages.cylinder() { Title= "Cylinder" });
         }
