@@ -51,7 +51,7 @@ namespace AreaCalc.Area
                     return;
                 }
 
-                double area = (double)(a * b);
+                double area = a * b;
                 // "0.###" keeps at most three decimals and drops trailing zeros, e.g. 2.5 * 3.1
                 // shows 7.75.
                 lblArea.Text = area.ToString("0.###");

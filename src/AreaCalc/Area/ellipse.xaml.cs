@@ -32,10 +32,10 @@ namespace AreaCalc.Area
                 // h holds -3((a-b)/(a+b))², so h+4 is 4-3((a-b)/(a+b))² in Ramanujan's
                 // approximation C ≈ π(a+b)(1 + 3x/(10+√(4-3x))). Example: a=b gives x=0, factor 1,
                 // so C=2πa.
-                double h = -3 * Math.Pow((double)(a - b), 2) / Math.Pow((double)(a + b), 2);
+                double h = -3 * Math.Pow(a - b, 2) / Math.Pow(a + b, 2);
                 // Double math never throws here. If a+b is 0, the division yields NaN instead of
                 // reaching the outer catch.
-                perimeter *= 3 * Math.Pow((double)(a - b), 2) / (Math.Pow((double)(a + b), 2) * (Math.Sqrt((double)(h + 4)) + 10)) + 1;
+                perimeter *= 3 * Math.Pow(a - b, 2) / (Math.Pow(a + b, 2) * (Math.Sqrt(h + 4) + 10)) + 1;
                 lblPeri.Text = perimeter.ToString("0.###");
             }
             catch

@@ -158,7 +158,7 @@ namespace AreaCalc.Droid
             {
                 // In fine-tune mode the selected point follows the camera centre, so panning moves
                 // that point live.
-                zoomCurrentLevel = (float)e.Position.Zoom;
+                zoomCurrentLevel = e.Position.Zoom;
                 if ((Element as ExtMap).isFineTune && !string.IsNullOrEmpty((Element as ExtMap).fineTunePoint))
                 {
                     int i = Int32.Parse((Element as ExtMap).fineTunePoint);
