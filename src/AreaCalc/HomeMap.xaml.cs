@@ -154,7 +154,6 @@ namespace AreaCalc
             tblMainBar.IsVisible = false;
             tblFineTune.IsVisible = true;
             List<string> lstPt = new List<string>();
-            lstPt.Clear();
             // The handler is detached while the picker is refilled and preselected. Otherwise
             // clearing the items and setting SelectedIndex would fire
             // pickPoint_SelectedIndexChanged and rebuild PinTBD too early.
@@ -297,13 +296,12 @@ namespace AreaCalc
                 return;
             }
             var lstpins = map.GetPins();
-            int i = 0;
             // Pins are stored as "lat,lng" strings, so index 0 is the latitude and index 1 is the
             // longitude.
             string[] str = lstpins[0].Split(',');
             double lat = double.Parse(str[0], CultureInfo.InvariantCulture);
             double lng = double.Parse(str[1], CultureInfo.InvariantCulture);
-            PinTBD = new MapTapEventArgs() { NewPosition = new Position(lat, lng), Position = new Position(lat, lng), Tag = (1 + i).ToString() };
+            PinTBD = new MapTapEventArgs() { NewPosition = new Position(lat, lng), Position = new Position(lat, lng), Tag = "1" };
             FineTune_Tapped(sender, e);
         }
 

@@ -59,8 +59,7 @@ namespace AreaCalc
         /// </summary>
         void AddData()
         {
-            AppData appData = null;
-            appData = new AppData();
+            AppData appData = new AppData();
             appData.image = "finacemanageicon.png";
             appData.AppName = "Finance Manager";
             appData.AppDesc = "Feature rich App to manage your routine expense and income of your multiple projects.";

@@ -265,8 +265,7 @@ namespace AreaCalc
 
 
         string GetArea(double Area) {
-            double sqmeters = Area;
-            List<AreaCalc.Helper.UnitData> data = AreaUnits.GetAreaList(sqmeters);
+            List<AreaCalc.Helper.UnitData> data = AreaUnits.GetAreaList(Area);
             StringBuilder sb = new StringBuilder();
             sb.Append("<table border-spacing=\"0\"  style=\"width:100%;background-color:#eee\">");
             sb.Append("<tr style=\"background-color:#000000\" >");

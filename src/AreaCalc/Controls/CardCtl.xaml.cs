@@ -39,8 +39,7 @@ namespace AreaCalc.Controls
         {
             get
             {
-                string titleText = GetValue(TitleTextProperty).ToString();
-                return titleText;
+                return GetValue(TitleTextProperty).ToString();
             }
             set { SetValue(TitleTextProperty, value); }
         }
@@ -72,8 +71,7 @@ namespace AreaCalc.Controls
         {
             get
             {
-                string imgSource=  GetValue(ImageProperty).ToString();
-                return imgSource;
+                return GetValue(ImageProperty).ToString();
             }
             set { SetValue(ImageProperty, value); }
         }

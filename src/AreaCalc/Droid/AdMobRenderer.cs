@@ -100,7 +100,7 @@ namespace AreaCalc.Droid
             Xamarin.Facebook.Ads.AdView fbAdView = new Xamarin.Facebook.Ads.AdView(Context, bannerID, GetAdSize());
             fbAdView.LayoutParameters = new Android.Views.ViewGroup.LayoutParams(Android.Views.ViewGroup.LayoutParams.WrapContent, Android.Views.ViewGroup.LayoutParams.WrapContent);
             fbAdView.LoadAd();
-            e.NewElement.HeightRequest = GetSmartBannerDpHeight(); ;
+            e.NewElement.HeightRequest = GetSmartBannerDpHeight();
             base.SetNativeControl(fbAdView);
         }
 

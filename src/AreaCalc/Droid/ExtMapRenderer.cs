@@ -499,9 +499,7 @@ namespace AreaCalc.Droid
 
                 canvas.DrawText(text, x, y, paint);
 
-                var bitmapDescriptor = BitmapDescriptorFactory.FromBitmap(copyBitmap);
-
-                return bitmapDescriptor;
+                return BitmapDescriptorFactory.FromBitmap(copyBitmap);
             }
         }
         BitmapDescriptor GetCustomBitmapDescriptorFineTune(string text)
@@ -529,9 +527,7 @@ namespace AreaCalc.Droid
 
                 canvas.DrawText(text, x, y, paint);
 
-                var bitmapDescriptor = BitmapDescriptorFactory.FromBitmap(copyBitmap);
-
-                return bitmapDescriptor;
+                return BitmapDescriptorFactory.FromBitmap(copyBitmap);
             }
         }
 

@@ -222,8 +222,7 @@ namespace AreaCalc.Droid
             Android.Locations.Location location;
             try
             {
-                LocationManager locManager;
-                locManager = (LocationManager)GetSystemService(Context.LocationService);
+                LocationManager locManager = (LocationManager)GetSystemService(Context.LocationService);
                 if (locManager != null)
                 {
                     // GPS is tried first; if it has no cached fix, the passive provider's last fix
@@ -236,8 +235,7 @@ namespace AreaCalc.Droid
                     else
                     {
 
-                        Android.Locations.Location loc2 = locManager.GetLastKnownLocation(Android.Locations.LocationManager.PassiveProvider);
-                        location = loc2;
+                        location = locManager.GetLastKnownLocation(Android.Locations.LocationManager.PassiveProvider);
                     }
 
                     return location;
@@ -291,7 +289,7 @@ namespace AreaCalc.Droid
             }
             // The filename argument is ignored, so every report goes to the same
             // AreaCalApp/PDFFile.pdf and overwrites the one before.
-            return Path.Combine(dir.ToString(), "PDFFile.pdf"); ;
+            return Path.Combine(dir.ToString(), "PDFFile.pdf");
         }
 
         // Send email

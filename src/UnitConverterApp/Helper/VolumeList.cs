@@ -290,16 +290,12 @@ namespace UnitConverterApp.Helper
         /// </summary>
         protected override double ConvertFromBase(int subid, double val)
         {
-            double result = 0;
-
-            return result;
+            return 0;
         }
 
         protected override double ConvertToBase(int subid, double val)
         {
-            double result = 0;
-
-            return result;
+            return 0;
         }
     }
 }
