@@ -20,28 +20,28 @@ namespace VolumeCalc.AppPages
         {
             try
             {
-                string strVolume = txtLength.Text.Trim();
+                string strRadius = txtLength.Text.Trim();
                 // txtHeight holds the angle θ, not a height.
-                string strHeight = txtHeight.Text.Trim();
+                string strAngle = txtHeight.Text.Trim();
 
-                if (String.IsNullOrEmpty(strVolume))
+                if (String.IsNullOrEmpty(strRadius))
                 {
                     overlayMessage.ShowMessage("Enter radius(R).", false, true);
                     return;
                 }
 
-                if (String.IsNullOrEmpty(strHeight))
+                if (String.IsNullOrEmpty(strAngle))
                 {
                     overlayMessage.ShowMessage("Enter height(h).", false, true);
                     return;
                 }
 
-                double dblRadias = 0;
+                double dblRadius = 0;
                 try
                 {
                     // Double.Parse uses the current culture, so the decimal separator depends on
                     // the device locale.
-                    dblRadias = Double.Parse(strVolume);
+                    dblRadius = Double.Parse(strRadius);
                 }
                 catch
                 {
@@ -49,10 +49,10 @@ namespace VolumeCalc.AppPages
                     return;
                 }
 
-                double dblHeight = 0;
+                double dblAngle = 0;
                 try
                 {
-                    dblHeight = Double.Parse(strHeight);
+                    dblAngle = Double.Parse(strAngle);
                 }
                 catch
                 {
@@ -65,13 +65,13 @@ namespace VolumeCalc.AppPages
                 {
                     // θ/360 of a sphere's volume 4/3·πR³ simplifies to πR³θ/270. For example, R=3
                     // and θ=90 give 9π ≈ 28.27.
-                    dblAnswer = Math.PI * Math.Pow(dblRadias, 3) * dblHeight / 270.0;
+                    dblAnswer = Math.PI * Math.Pow(dblRadius, 3) * dblAngle / 270.0;
                 }
                 else
                 {
                     // θ/2π of the sphere's volume simplifies to 2R³θ/3. For example, R=3 and θ=π/2
                     // also give ≈ 28.27.
-                    dblAnswer = Math.Pow(dblRadias, 3) * dblHeight * 2.0 / 3.0;
+                    dblAnswer = Math.Pow(dblRadius, 3) * dblAngle * 2.0 / 3.0;
                 }
                 lblResult.Text = dblAnswer.ToString();
             }
